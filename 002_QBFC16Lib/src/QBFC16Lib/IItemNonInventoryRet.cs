@@ -1,0 +1,20 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace QBFC16Lib
+{
+    /// <summary>
+    /// The GUID and DispId must match the COM library's declaration.
+    /// </summary>
+    [TypeIdentifier]
+    [Guid("2F380934-CF63-429F-8D42-484276EEFBC5")]
+    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    [ComImport()]
+    public interface IItemNonInventoryRet : IQBBase
+    {
+        [DispId(9)]
+        IQBStringType FullName { [DispId(9)]
+	[return: MarshalAs(UnmanagedType.Interface)]
+	get; }
+    }
+}
