@@ -6,7 +6,6 @@ using System.Threading;
 using System.IO;
 using Newtonsoft.Json;
 using System.Net;
-using BatchSync.Session_Framework.ClientModels;
 
 namespace BatchSync
 {
