@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -105,6 +106,19 @@ namespace BatchSync.Tests
             session.closeConnection();
             Assert.False(session.IsConnectionOpen);
             Assert.Throws<COMException>(() => session.doRequest(session.getMsgSetRequest()));
+        }
+
+        [Fact]
+        public void ErrorReportReachesTheCollectionService()
+        {
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "errors");
+            int before = Directory.Exists(folder) ? Directory.GetFiles(folder).Length : 0;
+            typeof(Form1).Assembly.GetType("BatchSync.Program").GetMethod("dataCollection", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { "an error", "a stack" });
+            string report = File.ReadAllText(Directory.GetFiles(folder).OrderBy(f => f).Last());
+            Assert.Equal(before + 1, Directory.GetFiles(folder).Length);
+            Assert.Contains("\"exception\":\"an error\"", report);
+            Assert.Contains("\"qblog\":", report);
         }
 
         [Fact]

@@ -99,7 +99,6 @@ namespace QBFC16Lib
 
     public interface IResponseList
     {
-        int Count { get; }
         IResponse GetAt(int index);
     }
 

@@ -105,7 +105,6 @@ namespace QBFC16Lib
         }
 
         public IResponseList ResponseList { get { return this; } }
-        public int Count { get { return _messages.Elements().Count(); } }
         public IResponse GetAt(int index) { return new QBResponse(_messages.Elements().ElementAt(index)); }
 
         public string ToXMLString()
