@@ -110,16 +110,16 @@ namespace QBFC16Lib
                 throw new QBError(3180, "A bill payment must be applied to at least one bill.");
             }
             var bills = applied.Select(a => Find("BillRet", "TxnID", a, "Bill")).ToList();
-            var credits = applied.Select(a => a.Elements("SetCredit").Select(c => Find("VendorCreditRet", "TxnID", c.Element("CreditTxnID"), "Vendor Credit")).ToList()).ToList();
+            var setCredits = applied.SelectMany(a => a.Elements("SetCredit")).ToList();
+            var credits = setCredits.Select(c => Find("VendorCreditRet", "TxnID", c.Element("CreditTxnID"), "Vendor Credit")).ToList();
             for (int i = 0; i < applied.Count; i++)
             {
-                var setCredits = applied[i].Elements("SetCredit").ToList();
-                decimal creditApplied = setCredits.Sum(c => Amount(c.Element("AppliedAmount")));
+                decimal creditApplied = applied[i].Elements("SetCredit").Sum(c => Amount(c.Element("AppliedAmount")));
                 Change(bills[i].Element("AmountDue"), -Amount(applied[i].Element("PaymentAmount")) - creditApplied);
-                for (int c = 0; c < setCredits.Count; c++)
-                {
-                    Change(credits[i][c].Element("CreditRemaining"), -Amount(setCredits[c].Element("AppliedAmount")));
-                }
+            }
+            for (int i = 0; i < setCredits.Count; i++)
+            {
+                Change(credits[i].Element("CreditRemaining"), -Amount(setCredits[i].Element("AppliedAmount")));
             }
             var payment = new XElement("BillPaymentCheckRet", new XElement("TxnID", NewTxnID()), add.Element("PayeeEntityRef"), add.Element("TxnDate"),
                 add.Element("BankAccountRef"), new XElement("Amount", Money(applied.Sum(a => Amount(a.Element("PaymentAmount"))))),

@@ -168,7 +168,7 @@ namespace Servers
                 }
                 if (path == "/batchone/bsync_get_remit")
                 {
-                    var rows = mine.Where(t => t.pay_run_days_ago.HasValue && Day(t.pay_run_days_ago.Value) == query["pub_pay_run"]);
+                    var rows = PaidIn(mine, query["pub_pay_run"]);
                     return "TYPE,DATE,PUB_SAN,PUB_GLN,BSL_SAN,BSL_GLN,PUB_NAME,BSL_NAME,TRANS_NO,CURRENCY,PAY_DATE,PAY_REF,VALUE,VAT,VALUE_OS,VAT_OS,S1,S2,S3,DEL_SAN,DEL_GLN,S4,INVOICE_NO\n"
                         + string.Concat(rows.Select(t => RemittanceRow(service, t)));
                 }
@@ -188,7 +188,7 @@ namespace Servers
                             + string.Concat(rows.Select(t => StatementRow(service, t))) + "FOOTER\n";
                     case "/batch/bchremittance.csv2":
                         string latest = PayRuns(mine).First();
-                        var paid = mine.Where(t => t.pay_run_days_ago.HasValue && Day(t.pay_run_days_ago.Value) == latest);
+                        var paid = PaidIn(mine, latest);
                         return "HEADER," + service.gln + "," + service.site_name + "," + latest + "\n" + StatementHeader
                             + string.Concat(paid.Select(t => StatementRow(service, t))) + "FOOTER\n";
                     case "/batch/bchtrans2.process_invoice_search":
@@ -245,6 +245,11 @@ namespace Servers
         {
             return transactions.Where(t => t.pay_run_days_ago.HasValue).OrderBy(t => t.pay_run_days_ago)
                 .Select(t => Day(t.pay_run_days_ago.Value)).Distinct();
+        }
+
+        static IEnumerable<Transaction> PaidIn(List<Transaction> transactions, string payRun)
+        {
+            return transactions.Where(t => t.pay_run_days_ago.HasValue && Day(t.pay_run_days_ago.Value) == payRun);
         }
 
         const string StatementHeader = "BSL_SAN,BSL_GLN,BSL_NAME,PUB_SAN,PUB_GLN,PUB_NAME,DEL_SAN,DEL_GLN,DATE,TRANS_NO,TYPE,DUE,CURRENCY,VALUE,VAT,VALUE_OS,VAT_OS,STATUS,NEW_STATUS,INVOICE_NO\n";

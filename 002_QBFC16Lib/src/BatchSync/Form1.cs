@@ -88,8 +88,9 @@ namespace BatchSync
             cmbBankAccount.Items.Clear();
             for (int i = 0; i < accounts.Count; i++)
             {
-                cmbExpenseAccount.Items.Add(accounts.GetAt(i).FullName.GetValue());
-                cmbBankAccount.Items.Add(accounts.GetAt(i).FullName.GetValue());
+                string name = accounts.GetAt(i).FullName.GetValue();
+                cmbExpenseAccount.Items.Add(name);
+                cmbBankAccount.Items.Add(name);
             }
             Log("Connected to QuickBooks: " + accounts.Count + " accounts");
         }
