@@ -21,6 +21,7 @@ namespace BatchSync.Tests
             BatchStatement row = comms.GetStatement(30, false).Single();
             Assert.Equal("INV1001", row.InvoiceNo);
             Assert.Equal("5010000000011", row.PubEAN);
+            Assert.Equal(25.0, row.ValueOutstanding);
             BatchStatement paid = comms.GetRemittance().Single();
             Assert.Equal("2026-11-30", paid.paymentDate);
             Assert.True(paid.isRemittance);

@@ -22,7 +22,7 @@ namespace BatchSync.Tests
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "batchsync-tests"));
             File.WriteAllText("batch_test.csv", "HEADER,5012345000017,Riverside Books,2026-11-30\n" + Header + "\n"
-                + "1234567,'5012345000017',Riverside Books,0011112,'5010000000011',PENGUIN RANDOM HOUSE,1234567,'5012345000017',2026-11-20,'T1001',INVOICE,2026-12-20,GBP,25.00,0.00,25.00,0.00,O,,'INV1001'\n"
+                + "1234567,'5012345000017',Riverside Books,0011112,'5010000000011',PENGUIN RANDOM HOUSE,1234567,'5012345000017',2026-11-20,'T1001',INVOICE,2026-12-20,GBP,25.00,0.00,,0.00,O,,'INV1001'\n"
                 + "FOOTER\n");
             try
             {

@@ -31,6 +31,7 @@ namespace BatchComms
 
             StreamReader reader = new StreamReader(response.GetResponseStream());
             string body = reader.ReadToEnd();
+            reader.Close();
 
             BatchSites rv = JsonConvert.DeserializeObject<BatchSites>(body);
 

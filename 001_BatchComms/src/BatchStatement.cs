@@ -89,8 +89,9 @@ namespace BatchComms
         {
             get
             {
-                double localVal = this.OriginalValueDouble;
-                double.TryParse(ValueOS, out localVal);
+                double localVal;
+                if (!double.TryParse(ValueOS, out localVal))
+                    localVal = this.OriginalValueDouble;
                 return localVal;
             }
         }

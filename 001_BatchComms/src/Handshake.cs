@@ -52,7 +52,7 @@ namespace BatchComms
             byte[] sig = CreateSHA512Signature(Handshake.ApiKey, targetText);
             string sigB64 = Convert.ToBase64String(sig);
             Console.WriteLine(sigB64.Length);
-            url = url.Replace("EMAIL", email);
+            url = url.Replace("EMAIL", Uri.EscapeDataString(email));
             url = url.Replace("TS", timestamp.ToString());
             url = url.Replace("SIGNATURE", Uri.EscapeDataString(sigB64));
             url = url.Replace("PASSWORD", Uri.EscapeDataString(password));
@@ -99,6 +99,7 @@ namespace BatchComms
                 HttpWebResponse httpWebResponse = (HttpWebResponse)response;
                 StreamReader reader = new StreamReader(response.GetResponseStream());
                 string body = reader.ReadToEnd();
+                reader.Close();
 
                 foreach (Cookie item in httpWebResponse.Cookies)
                 {
@@ -128,6 +129,7 @@ namespace BatchComms
 
                 StreamReader reader = new StreamReader(response.GetResponseStream());
                 string body = reader.ReadToEnd();
+                reader.Close();
 
                 return new Comms(response.Headers["Set-Cookie"], service);
             }
@@ -165,6 +167,7 @@ namespace BatchComms
 
             StreamReader reader = new StreamReader(response.GetResponseStream());
             string body = reader.ReadToEnd();
+            reader.Close();
 
             Comms.UserPrivilege up = Comms.UserPrivilege.NOT_SET;
             Enum.TryParse(body, out up);
@@ -193,6 +196,7 @@ namespace BatchComms
                 WebResponse response = request.GetResponse();
                 StreamReader reader = new StreamReader(response.GetResponseStream());
                 text = reader.ReadToEnd();
+                reader.Close();
 
                 Console.WriteLine("Response from GetStatement:");
                 Console.WriteLine(text);
@@ -242,6 +246,7 @@ namespace BatchComms
 
                 StreamReader reader = new StreamReader(response.GetResponseStream());
                 string text = reader.ReadToEnd();
+                reader.Close();
 
                 return new List<string>(text.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries));
             }
@@ -295,6 +300,7 @@ namespace BatchComms
                 WebResponse response = request.GetResponse();
                 StreamReader reader = new StreamReader(response.GetResponseStream());
                 text = reader.ReadToEnd();
+                reader.Close();
 
                 Console.WriteLine("Response from GetRemittance:");
                 Console.WriteLine(text);
@@ -409,7 +415,7 @@ namespace BatchComms
             }
 
             string url = "https://" + rootUrl + ":443/batch/bchtrans2.process_invoice_search?dvalue=60042";
-            url += "&p_del_note_order_ref=" + invoiceNum;
+            url += "&p_del_note_order_ref=" + Uri.EscapeDataString(invoiceNum);
             url += "&p_output_format=INVOICE_FINDER_CSV";
 
             WebRequest request = HttpWebRequest.Create(url);
@@ -419,6 +425,7 @@ namespace BatchComms
             WebResponse response = request.GetResponse();
             StreamReader reader = new StreamReader(response.GetResponseStream());
             string text = reader.ReadToEnd();
+            reader.Close();
 
             if (DebugFile != "")
             {
@@ -485,7 +492,7 @@ namespace BatchComms
                 return lines;
             }
 
-            string url = "https://" + rootUrl + ":443/batch/bchtrans2.show_invoice_lines?p_trans_no=" + invoiceNum;
+            string url = "https://" + rootUrl + ":443/batch/bchtrans2.show_invoice_lines?p_trans_no=" + Uri.EscapeDataString(invoiceNum);
 
             WebRequest request = HttpWebRequest.Create(url);
             request.Method = "GET";
@@ -494,6 +501,7 @@ namespace BatchComms
             WebResponse response = request.GetResponse();
             StreamReader reader = new StreamReader(response.GetResponseStream());
             string text = reader.ReadToEnd();
+            reader.Close();
 
             Console.WriteLine("Response from GetInvoiceLines:");
             Console.WriteLine(text);

@@ -52,7 +52,11 @@ namespace BatchSync
             DialogResult result = MessageBox.Show("An error has occurred that requires further investigation. Do you wish to send the error log to Fernhill for analysis?", "Unhandled Exception", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
             if (result == DialogResult.Yes)
             {
-                dataCollection(((Exception)e.ExceptionObject).ToString(), ((Exception)e.ExceptionObject).StackTrace);
+                try
+                {
+                    dataCollection(((Exception)e.ExceptionObject).ToString(), ((Exception)e.ExceptionObject).StackTrace);
+                }
+                catch (WebException) { }
             }
             // Closes the open session so the connection is not left open when the app fails.
             if (SessionManager != null && SessionManager.IsConnectionOpen)
@@ -73,7 +77,11 @@ namespace BatchSync
             DialogResult result = MessageBox.Show("An error has occurred that requires further investigation. Do you wish to send the error log to Fernhill for analysis?", "Thread Exception", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
             if (result == DialogResult.Yes)
             {
-                dataCollection(e.Exception.ToString(), e.Exception.StackTrace);
+                try
+                {
+                    dataCollection(e.Exception.ToString(), e.Exception.StackTrace);
+                }
+                catch (WebException) { }
             }
             if (SessionManager != null && SessionManager.IsConnectionOpen)
             {
@@ -96,8 +104,8 @@ namespace BatchSync
         }
         static void dataCollection(string message, string stackTrace)
         {
-            // Sends the error, the full run log and QBLog as one JSON body; any network error is
-            // not caught here and escapes the handler.
+            // Sends the error, the full run log and QBLog as one JSON body; a network error is
+            // not caught here, the handlers catch it.
             Uri baseUri = new Uri(string.Format("https://api.errors.example/message/{0}/{1}/{2}/error", accountId, projectId, appId));
             WebClient client = new WebClient();
             Dictionary<string, string> Columns = new Dictionary<string, string>()
