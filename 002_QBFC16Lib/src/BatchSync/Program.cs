@@ -52,11 +52,7 @@ namespace BatchSync
             DialogResult result = MessageBox.Show("An error has occurred that requires further investigation. Do you wish to send the error log to Fernhill for analysis?", "Unhandled Exception", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
             if (result == DialogResult.Yes)
             {
-                try
-                {
-                    dataCollection(((Exception)e.ExceptionObject).ToString(), ((Exception)e.ExceptionObject).StackTrace);
-                }
-                catch (WebException) { }
+                dataCollection(((Exception)e.ExceptionObject).ToString(), ((Exception)e.ExceptionObject).StackTrace);
             }
             // Closes the open session so the connection is not left open when the app fails.
             if (SessionManager != null && SessionManager.IsConnectionOpen)
@@ -77,11 +73,7 @@ namespace BatchSync
             DialogResult result = MessageBox.Show("An error has occurred that requires further investigation. Do you wish to send the error log to Fernhill for analysis?", "Thread Exception", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
             if (result == DialogResult.Yes)
             {
-                try
-                {
-                    dataCollection(e.Exception.ToString(), e.Exception.StackTrace);
-                }
-                catch (WebException) { }
+                dataCollection(e.Exception.ToString(), e.Exception.StackTrace);
             }
             if (SessionManager != null && SessionManager.IsConnectionOpen)
             {
@@ -105,7 +97,7 @@ namespace BatchSync
         static void dataCollection(string message, string stackTrace)
         {
             // Sends the error, the full run log and QBLog as one JSON body; a network error is
-            // not caught here, the handlers catch it.
+            // caught here, so it does not escape the handler.
             Uri baseUri = new Uri(string.Format("https://api.errors.example/message/{0}/{1}/{2}/error", accountId, projectId, appId));
             WebClient client = new WebClient();
             Dictionary<string, string> Columns = new Dictionary<string, string>()
@@ -118,7 +110,11 @@ namespace BatchSync
                 { "qblog", JsonConvert.SerializeObject(Session_Framework.Logger.QBLog) }
             };
             client.Headers.Add("Content-Type", "application/json");
-            client.UploadString(baseUri, "POST", JsonConvert.SerializeObject(Columns));
+            try
+            {
+                client.UploadString(baseUri, "POST", JsonConvert.SerializeObject(Columns));
+            }
+            catch (WebException) { }
         }
     }
 }
