@@ -1,4 +1,4 @@
-// Stand-in for the QBFC16 COM library's types that BatchSync calls and src/QBFC16Lib does not hold
+// Stand-in for the QBFC16 COM library's types that BatchSync calls and QBFC16Lib/ does not hold
 // (there is no COM here): only the members that the program calls.
 using System;
 
