@@ -15,15 +15,15 @@ namespace BatchSync
         {
             get
             {
-                string fileheader = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BatchSync");
+                string appDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BatchSync");
 
-                if (!Directory.Exists(fileheader))
+                if (!Directory.Exists(appDataFolder))
                 {
-                    Directory.CreateDirectory(fileheader);
+                    Directory.CreateDirectory(appDataFolder);
                 }
 
                 // Evaluated on each write, so lines after midnight go to the next day's file.
-                return Path.Combine(fileheader, DateTime.Now.ToString("yyyy-MM-dd") + "_debug.txt");
+                return Path.Combine(appDataFolder, DateTime.Now.ToString("yyyy-MM-dd") + "_debug.txt");
             }
         }
 

@@ -86,12 +86,12 @@ namespace BatchSync
         /// </summary>
         static void storeException(string message, string stackTrace)
         {
-            string fileheader = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BatchSync");
-            if (!Directory.Exists(fileheader))
+            string appDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BatchSync");
+            if (!Directory.Exists(appDataFolder))
             {
-                Directory.CreateDirectory(fileheader);
+                Directory.CreateDirectory(appDataFolder);
             }
-            string filename = Path.Combine(fileheader, DateTime.Now.ToString("yyyy-MM-dd") + "_exception.txt");
+            string filename = Path.Combine(appDataFolder, DateTime.Now.ToString("yyyy-MM-dd") + "_exception.txt");
             File.WriteAllText(filename, message + "\r\n" + stackTrace);
         }
         static void dataCollection(string message, string stackTrace)

@@ -17,14 +17,14 @@ namespace BatchSync
         {
             get
             {
-                string fileheader = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BatchSync");
+                string appDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BatchSync");
 
-                if (!Directory.Exists(fileheader))
+                if (!Directory.Exists(appDataFolder))
                 {
-                    Directory.CreateDirectory(fileheader);
+                    Directory.CreateDirectory(appDataFolder);
                 }
 
-                return Path.Combine(fileheader, "suppliers.json");
+                return Path.Combine(appDataFolder, "suppliers.json");
             }
         }
 
@@ -46,11 +46,11 @@ namespace BatchSync
 
         public void Save()
         {
-            string fileheader = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BatchSync");
+            string appDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BatchSync");
 
-            if (!Directory.Exists(fileheader))
+            if (!Directory.Exists(appDataFolder))
             {
-                Directory.CreateDirectory(fileheader);
+                Directory.CreateDirectory(appDataFolder);
             }
 
             string output = JsonConvert.SerializeObject(_supplierMap);
