@@ -18,11 +18,9 @@ namespace BatchComms
 
         private static long GetTime()
         {
-            long retval = 0;
             var epoch = new DateTime(1970, 1, 1);
             var timespan = DateTime.Now.ToUniversalTime() - epoch;
-            retval = (long)(timespan.TotalMilliseconds + 0.5);
-            return retval;
+            return (long)(timespan.TotalMilliseconds + 0.5);
         }
 
         public static byte[] CreateSHA512Signature(string secret, string targetText)
@@ -45,7 +43,7 @@ namespace BatchComms
         public static string ProcessUrl(string email, string password, string url)
         {
             int time = (int)Math.Floor(GetTime() / 1000.0);
-            int timeoutSeconds = (30); // default signature timeout of 30 seconds
+            int timeoutSeconds = 30; // default signature timeout of 30 seconds
             int timestamp = time + timeoutSeconds;
 
             string targetText = email + "-" + password + "-" + timestamp;
@@ -81,18 +79,18 @@ namespace BatchComms
             {
                 string urlLogin = ProcessUrl(email, password, site.sitesurl);
 
-                var sPath = urlLogin.Split('?');
-                var request = (HttpWebRequest)WebRequest.Create(@sPath[0]);
+                var urlParts = urlLogin.Split('?');
+                var request = (HttpWebRequest)WebRequest.Create(urlParts[0]);
                 request.Method = "POST";
                 request.CookieContainer = new CookieContainer();
                 request.ContentType = "application/x-www-form-urlencoded";
 
-                var buffer = Encoding.ASCII.GetBytes(@sPath[1]);
+                var buffer = Encoding.ASCII.GetBytes(urlParts[1]);
 
                 request.ContentLength = buffer.Length;
-                using (var tam = request.GetRequestStream())
+                using (var requestStream = request.GetRequestStream())
                 {
-                    tam.Write(buffer, 0, buffer.Length);
+                    requestStream.Write(buffer, 0, buffer.Length);
                 }
 
                 WebResponse response = request.GetResponse();
