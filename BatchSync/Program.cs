@@ -14,9 +14,9 @@ namespace BatchSync
         /// <summary>
         /// All-zero ids; they are only placed in the error collection address.
         /// </summary>
-        private static Guid accountId = Guid.Parse("00000000-0000-0000-0000-000000000000");
-        private static Guid projectId = Guid.Parse("00000000-0000-0000-0000-000000000000");
-        private static Guid appId = Guid.Parse("00000000-0000-0000-0000-000000000000");
+        private static Guid accountId = Guid.Empty;
+        private static Guid projectId = Guid.Empty;
+        private static Guid appId = Guid.Empty;
 
         //Used for gracefully closing the connection on unhandled exceptions
         public static SessionManager SessionManager = null;
